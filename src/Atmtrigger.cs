@@ -18,6 +18,7 @@ public class Atmtrigger : MonoBehaviour
             gameObject.GetComponent<vTriggerAction>().autoAction = true;
             atmpanel.SetActive(true);
             StartCoroutine(AutoAction());
+            StartCoroutine(delayedBoxOff());
         }
     }
 

@@ -142,14 +142,12 @@ public GameObject	timerBg;
         }
         Debug.Log("Hide Banner and Log Screen Event Call Sent");
 
-        // This logs before selectedLevel_Prefs is read from PlayerPrefs below, so the logged value
-        // is the inspector default rather than the selected level.
-        CustomAnalytics.logDesignEvent("User started playing : " + selectedLevel_Prefs);
         ConsoliGSSUtills.hideBanner();
 
         // Defaults to 1 when no level was chosen, which maps to child index 1 of
         // totalLevels_Parent.
         selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
+        CustomAnalytics.logDesignEvent("User started playing : " + selectedLevel_Prefs);
 
 		// Level 10 is the only night level; the ambient colours are overwritten each time, so the
 		// previous scene's lighting never carries over.
@@ -177,9 +175,8 @@ public GameObject	timerBg;
 
         PlayerPrefs.SetInt("ChartBoastPart", 1);
 
-        // The guard allows selectedLevel_Prefs equal to Length, and that value indexes past the
-        // array inside loadNextLevel. Values up to Length - 1 are the ones that load.
-        if (selectedLevel_Prefs <= totalLevels.Length)
+        // Values up to Length - 1 are the ones that load.
+        if (selectedLevel_Prefs < totalLevels.Length)
         {
             loadNextLevel(selectedLevel_Prefs);
         }
@@ -538,18 +535,17 @@ public GameObject	timerBg;
 		gp_3.SetActive (false);
 	}
 	/// <summary>
-	/// This currently does the same as hideAllControls, apart from a null check on
-	/// thirdPersonControl.
+	/// The reverse of hideAllControls: frees the joystick and shows gp_3.
 	/// </summary>
 	public void showAllControls()
 	{
 
         if (thirdPersonControl)
         {
-            thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = true;
+            thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = false;
         }
         
-        gp_3.SetActive (false);
+        gp_3.SetActive (true);
 	}
 	public void loadCarControls()
 	{
@@ -861,11 +857,12 @@ public GameObject	timerBg;
                
             }
 
-            // The first time level 10 is completed, only the flag is stored and neither dialog is
-            // activated here. Every later completion shows the complete screen.
+            // The first time level 10 is completed, the rate-us dialog is shown instead of the
+            // complete screen. Every later completion shows the complete screen.
             if (PlayerPrefs.GetInt("Selected_level", 1) == 10 && PlayerPrefs.GetInt("rateDialoug_show") != 1)
             {
                 PlayerPrefs.SetInt("rateDialoug_show", 1);
+                rate_us_dialoug.SetActive(true);
             }
             else
             {
