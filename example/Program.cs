@@ -40,9 +40,9 @@ for (string line; (line = Console.ReadLine()) != null;)
             default: Console.WriteLine("unknown command"); break;
         }
     }
-    catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+    catch (Exception e)
     {
-        Console.WriteLine(e.Message);
+        Console.WriteLine((e.InnerException ?? e).Message);
     }
     foreach (var (o, was) in active)
         if (o && o.activeSelf != was) Console.WriteLine(o.name + (was ? " off" : " on"));
