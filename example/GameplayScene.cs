@@ -75,7 +75,7 @@ public static class GameplayScene
         h.thirdPersonPlayer_MOM.AddComponent<vThirdPersonController>();
         h.thirdPersonPlayer_MOM.AddComponent<BoxCollider>();
         h.hoseInHand_Person = Make("hoseInHand_Person", false, h.thirdPersonPlayer_MOM, new Vector3(0, 1, -200));
-        h.hoseInHand_Person.AddComponent<ValueOfSlider>().rayDistance = 10;
+        h.hoseInHand_Person.AddComponent<ValueOfSlider>().rayDistance = 25;
         h.VaccumMan = Make("VaccumMan", false, h.thirdPersonPlayer_MOM, new Vector3(0, 1, -200));
         h.VaccumMan.AddComponent<ValueOfSlider>().rayDistance = 10;
         h.thirdPersonPlayer_DAD = Make("thirdPersonPlayer_DAD", true, null, new Vector3(-50, 0, 0));

@@ -27,8 +27,8 @@ public class CompareHomeWorkOptions : MonoBehaviour
     }
 
     /// <summary>
-    /// A correct pick shows the correct sprite on btn and locks btn2. A wrong pick locks btn
-    /// itself.
+    /// A correct pick shows the correct sprite on btn and locks btn and btn2. A wrong pick
+    /// locks btn itself.
     /// </summary>
     public void CompareClickedValues()
     {
@@ -38,6 +38,7 @@ public class CompareHomeWorkOptions : MonoBehaviour
             // every option script add to the same total.
             Gameplay_Script_Handler.gsh.options_count += 1;
             btn.gameObject.GetComponent<Image>().overrideSprite = correct;
+            btn.transform.GetComponent<Button>().interactable = false;
             btn2.transform.GetComponent<Button>().interactable = false;
 
             // This checks for exactly 3, so ok is enabled on the third correct pick.

@@ -19,8 +19,9 @@ public class LevelCompletehandler : MonoBehaviour {
     IEnumerator ShowpArticles()
     {
         // The marker mesh is hidden at once so it does not stay visible while the 2.5-second wait
-        // runs.
+        // runs, and the trigger is turned off so a second entry does not start this again.
         GetComponent<MeshRenderer>().enabled=false;
+        GetComponent<Collider>().enabled=false;
         if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 4)
         {
             Arrow.SetActive(false);

@@ -15,7 +15,7 @@ public class ValueOfSlider : MonoBehaviour {
 			Vector3 fwd = transform.TransformDirection (Vector3.forward);
 
 			// Level 6 drains only on frames where the forward ray hits a collider tagged water.
-			if (Physics.Raycast (transform.position, fwd * rayDistance, out hit)) {
+			if (Physics.Raycast (transform.position, fwd, out hit, rayDistance)) {
 
 				Debug.Log (hit.collider.name);
 		
@@ -34,6 +34,7 @@ public class ValueOfSlider : MonoBehaviour {
 						if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 6) {
 
 							StartCoroutine (delayedLevelComplete ());
+							enabled = false;
 
 						}
 					}
@@ -49,6 +50,7 @@ public class ValueOfSlider : MonoBehaviour {
 					if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 7) {
 
 						StartCoroutine (delayedLevelComplete ());
+						enabled = false;
 
 					}
 				}

@@ -284,11 +284,11 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The nearest enabled box on an active object along the ray, leaving out boxes that hold its origin.</summary>
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit)
+        /// <summary>The nearest enabled box on an active object along the ray within maxDistance, leaving out boxes that hold its origin.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
         {
             hit = default;
-            float best = float.PositiveInfinity;
+            float best = maxDistance / direction.magnitude;
             foreach (var box in Engine.Boxes())
             {
                 Vector3 min = box.min, max = box.max;

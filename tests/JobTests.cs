@@ -391,13 +391,16 @@ public class JobTests
         Enter("Level4.LevelCompletehandler");
         Assert.False(O("Level4.LevelCompletehandler").GetComponent<MeshRenderer>().enabled);
         Off(O("Level4.Arrow"));
-        Wait(2.5f);
+        Wait(2);
+        Walk("playerCar", "Level4.LevelCompletehandler");
+        Wait(0.5f);
         On(O("Level4.effect"));
         Off(h.gp_2);
         Wait(1.5f);
         Off(O("Level4.effect"), h.level_complete);
         Wait(1);
         On(h.level_complete);
+        Off(O("Level4.effect"));
     }
 
     [Fact]
@@ -481,17 +484,30 @@ public class JobTests
         Wait(5);
         Off(h.fireSlider.gameObject, h.gp_1, h.sprayWater, h.level_complete);
         Assert.True(Stick.stopMovement);
+        h.show_all_game_play_buttons();
+        Wait(0.02f);
+        On(h.gp_1);
         Wait(1.6f);
         On(h.level_complete);
     }
 
     [Fact]
-    public void Slider_drains_every_frame_in_level_7_only_on_water_in_level_6_and_not_elsewhere()
+    public void Slider_drains_every_frame_in_level_7_only_on_water_in_reach_in_level_6_and_not_elsewhere()
     {
         var h = Play(7);
         h.Vaccuum_On();
         Wait(0.2f);
         Assert.Equal(0.96f, h.fireSlider.value, 4);
+        Wait(5);
+        h.show_all_game_play_buttons();
+        Wait(0.02f);
+        On(h.gp_1);
+
+        h = Play(6);
+        h.thirdPersonPlayer_MOM.transform.position += new Vector3(0, 0, -20);
+        h.sprayWater_ON();
+        Wait(0.2f);
+        Assert.Equal(1, h.fireSlider.value);
 
         h = Play(6);
         h.hoseInHand_Person.SetActive(true);
@@ -512,12 +528,13 @@ public class JobTests
         static CompareHomeWorkOptions Pick(string name)
         {
             var option = O("homework." + name).GetComponent<CompareHomeWorkOptions>();
-            option.CompareClickedValues();
+            if (option.btn.interactable) option.CompareClickedValues();
             return option;
         }
         var ok = O("homework.ok_button").GetComponent<CompareHomeWorkOptions>();
 
         var right = Pick("right1");
+        Pick("right1");
         Assert.Equal("correct", right.GetComponent<Image>().overrideSprite.name);
         Assert.False(right.btn2.interactable);
         var wrong = Pick("wrong2");
