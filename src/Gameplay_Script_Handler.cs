@@ -729,6 +729,7 @@ public GameObject	timerBg;
     private IEnumerator delayedTimeScaler_Pause()
     {
         yield return new WaitForSeconds(0.5f);
+        if (!pause_dailoug.activeSelf) yield break;
         Time.timeScale = 0.0001f;
         Debug.Log("Interstitial Call Sent Now Show Ad = Pause Interstitial");
         ConsoliGSSUtills.showAd(3);
@@ -835,9 +836,7 @@ public GameObject	timerBg;
         {
             level_complete_or_fail_event = true;
             
-            // Completion is reported through the same analytics call as a fail, told apart only by
-            // its message text.
-            CustomAnalytics.logLevelFailed("User Completed LevelNo : ", selectedLevel_Prefs.ToString());
+            CustomAnalytics.logDesignEvent("User Completed LevelNo : " + selectedLevel_Prefs);
 
             // A new level is unlocked only when the level just completed is the highest unlocked
             // one, so replaying an earlier level never unlocks extra levels.
