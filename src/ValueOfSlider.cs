@@ -34,7 +34,6 @@ public class ValueOfSlider : MonoBehaviour {
 						if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 6) {
 
 							StartCoroutine (delayedLevelComplete ());
-							enabled = false;
 
 						}
 					}
@@ -50,7 +49,6 @@ public class ValueOfSlider : MonoBehaviour {
 					if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 7) {
 
 						StartCoroutine (delayedLevelComplete ());
-						enabled = false;
 
 					}
 				}
@@ -60,9 +58,11 @@ public class ValueOfSlider : MonoBehaviour {
 
 	/// <summary>
 	/// Controls and spray are hidden before the half-second wait, then the complete dialogue opens.
+	/// The script stops at once, so the slider held at 0 does not start this again.
 	/// </summary>
 	IEnumerator delayedLevelComplete(){
 
+		enabled = false;
 		Gameplay_Script_Handler.gsh.hideAllControls ();
 		Gameplay_Script_Handler.gsh.hide_all_game_play_buttons ();
 
