@@ -18,7 +18,7 @@ public class Atmtrigger : MonoBehaviour
             gameObject.GetComponent<vTriggerAction>().autoAction = true;
             atmpanel.SetActive(true);
             StartCoroutine(AutoAction());
-            StartCoroutine(delayedBoxOff());
+            StartCoroutine(delayedPanelOff());
         }
     }
 
@@ -36,7 +36,7 @@ public class Atmtrigger : MonoBehaviour
         yield return new WaitForSeconds(5f);
         bag.SetActive(true);
     }
-    IEnumerator delayedBoxOff()
+    IEnumerator delayedPanelOff()
     {
 
         yield return new WaitForSeconds(6f);

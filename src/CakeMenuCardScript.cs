@@ -17,10 +17,10 @@ public class CakeMenuCardScript : MonoBehaviour
         {
             prev_Footpair.SetActive(false);
             // The collider stays enabled, so each Player entry starts another delayed reveal.
-            StartCoroutine(delayedBoxOff());
+            StartCoroutine(delayedShowCakeCanvas());
         }
     }
-    IEnumerator delayedBoxOff()
+    IEnumerator delayedShowCakeCanvas()
     {
         // Everything below appears 0.7 s after entry. The footprints were already hidden on entry,
         // so hiding them again has no effect.

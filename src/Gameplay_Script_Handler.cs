@@ -178,7 +178,7 @@ public GameObject	timerBg;
         // Values up to Length - 1 are the ones that load.
         if (selectedLevel_Prefs < totalLevels.Length)
         {
-            loadNextLevel(selectedLevel_Prefs);
+            loadLevel(selectedLevel_Prefs);
         }
 
         StartCoroutine(loadScreenDisplay());
@@ -188,7 +188,7 @@ public GameObject	timerBg;
     /// children. By convention child 0 is the car or truck-enter spawn, child 1 is the player,
     /// child 2 is the second vehicle, and the last child is the completion trigger.
     /// </summary>
-    private void loadNextLevel(int levelNumber)
+    private void loadLevel(int levelNumber)
     {
         totalLevels[levelNumber].SetActive(true);
 
@@ -637,24 +637,24 @@ public GameObject	timerBg;
         gp_3.SetActive(true);
     }
     /////////////////////Objective Dialoug////////
-    void objective_text(string temp)
+    void objective_text(string text)
     {
-        objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = temp;
+        objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = text;
     }
-    void smallobjective_text(string temp)
+    void smallobjective_text(string text)
     {
 		
-        small_dailoug.transform.GetChild(0).GetComponent<Text>().text = temp;
+        small_dailoug.transform.GetChild(0).GetComponent<Text>().text = text;
     }
-	void objective_textSec(int temp)
+	void objective_textSec(int index)
 	{
-		secObjective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = secObjective [temp];
+		secObjective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = secObjective [index];
 	}
 
-    public void openSecondaryObjective(int temp)
+    public void openSecondaryObjective(int index)
     {
 		secObjective_dailoug.SetActive (true);
-        objective_textSec(temp);
+        objective_textSec(index);
     }
 	public void Ok_dailoug_pressed()
 	{
@@ -671,7 +671,7 @@ public GameObject	timerBg;
 			SoundManager_Script._instance.buttonClickSound();
 		}
 
-        StartCoroutine(disable_game_play_buttons_on_start(2.0f));
+        StartCoroutine(delayed_show_game_play_buttons(2.0f));
     }
     public void Ok_dailoug_pressedSec()
     {
@@ -698,9 +698,9 @@ public GameObject	timerBg;
 		}
     }
     ////////////////////////////////////////////////////
-    private IEnumerator disable_game_play_buttons_on_start(float disable_time)
+    private IEnumerator delayed_show_game_play_buttons(float delay)
     {
-        yield return new WaitForSeconds(disable_time);
+        yield return new WaitForSeconds(delay);
 
         show_all_game_play_buttons();
     }

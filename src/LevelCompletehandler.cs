@@ -13,10 +13,10 @@ public class LevelCompletehandler : MonoBehaviour {
     {
         if (other.gameObject.tag == "Player")
         {
-            StartCoroutine(ShowpArticles());
+            StartCoroutine(ShowParticles());
         }
     }
-    IEnumerator ShowpArticles()
+    IEnumerator ShowParticles()
     {
         // The marker mesh is hidden at once so it does not stay visible while the 2.5-second wait
         // runs, and the trigger is turned off so a second entry does not start this again.

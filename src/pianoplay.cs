@@ -27,14 +27,14 @@ public class pianoplay : MonoBehaviour
         if (other.CompareTag("Player"))
         {
 
-            // autoAction is on for only half a second; delayedBoxOff switches it back off.
+            // autoAction is on for only half a second; delayedNextTrigger switches it back off.
             gameObject.GetComponent<vTriggerAction>().autoAction = true;
 
-            StartCoroutine(delayedBoxOff());
+            StartCoroutine(delayedNextTrigger());
         }
     }
 
-    IEnumerator delayedBoxOff()
+    IEnumerator delayedNextTrigger()
     {
         triggeryellow.SetActive(false);
         Plantsinhand.SetActive(false);
