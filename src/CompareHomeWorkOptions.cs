@@ -38,8 +38,8 @@ public class CompareHomeWorkOptions : MonoBehaviour
             // every option script add to the same total.
             Gameplay_Script_Handler.gsh.options_count += 1;
             btn.gameObject.GetComponent<Image>().overrideSprite = correct;
-            btn.transform.GetComponent<Button>().interactable = false;
-            btn2.transform.GetComponent<Button>().interactable = false;
+            btn.interactable = false;
+            btn2.interactable = false;
 
             // This checks for exactly 3, so ok is enabled on the third correct pick.
             if (Gameplay_Script_Handler.gsh.options_count == 3)
@@ -50,7 +50,7 @@ public class CompareHomeWorkOptions : MonoBehaviour
         else
         {
             btn.gameObject.GetComponent<Image>().overrideSprite = wrong;
-            btn.transform.GetComponent<Button>().interactable = false;
+            btn.interactable = false;
         }
     }
 
