@@ -1,4 +1,4 @@
-// One test for each job of JOBS.md, through the scene that the example builds, then the rules and
+// One test for each job the game offers, through the scene that the example builds, then the rules and
 // branches those jobs rest on.
 using System;
 using System.IO;
