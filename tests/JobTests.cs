@@ -37,7 +37,7 @@ public class JobTests
     static void Walk(string who, string where)
     {
         O(who).transform.position = O(where).transform.position;
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
     }
 
     static void Enter(string zone) => Walk("thirdPersonPlayer_MOM", zone);
@@ -116,7 +116,7 @@ public class JobTests
         var h = Play(2);
         h.show_all_game_play_buttons();
         Engine.PressKey(KeyCode.Escape);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(h.pause_dailoug, h.gp_1);
         Assert.False(Sound.musicSource.isPlaying);
         Wait(0.5f);
@@ -159,7 +159,7 @@ public class JobTests
     {
         var h = Play(2);
         h.level_fail_test = true;
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(h.level_fail);
         Off(O("Level2"));
         Assert.False(Sound.GetComponent<AudioListener>().enabled);
@@ -178,7 +178,7 @@ public class JobTests
     {
         var h = Play(3, unlocked: 3);
         h.level_complete_test = true;
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         Off(h.level_complete);
         Wait(1);
         On(h.level_complete);
@@ -191,7 +191,7 @@ public class JobTests
         Assert.Equal(1, Logged("showAd(2)"));
 
         h.level_complete_dailoug(0);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         Assert.Equal(1, Logged("Vibrate"));
     }
 
@@ -200,17 +200,17 @@ public class JobTests
     {
         var h = Play(2, unlocked: 4);
         h.level_complete_dailoug(0);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(h.level_complete);
         Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel"));
 
         h = Play(10, unlocked: 10);
         h.level_complete_dailoug(0);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         h.restart_game_play();
         h = Gameplay_Script_Handler.gsh;
         h.level_complete_dailoug(0);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(h.level_complete);
         Off(h.rate_us_dialoug);
     }
@@ -227,7 +227,7 @@ public class JobTests
 
         h = Play(2);
         h.level_complete_dailoug(0);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         h.level_fail_dailoug();
         On(h.level_complete);
         Off(h.level_fail);
@@ -251,7 +251,7 @@ public class JobTests
     {
         var h = Play(10, unlocked: 10);
         h.level_complete_dailoug(0);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(h.rate_us_dialoug);
         Off(h.level_complete);
         h.rateUSButton();
@@ -357,7 +357,7 @@ public class JobTests
         h.sprayWater_ON();
         Assert.True(spray.isPlaying && Stick.stopMovement);
         On(h.hoseInHand_Person, h.fireSlider.gameObject);
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         var hose = h.hoseInHand_Person.transform;
         Assert.True(Vector3.Dot(hose.TransformDirection(Vector3.forward), (h.Water[1].transform.position - hose.position).normalized) > 0.999f);
 
@@ -479,13 +479,13 @@ public class JobTests
         var h = Play(6);
         h.show_all_game_play_buttons();
         h.sprayWater_ON();
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         Assert.Equal(0.996f, h.fireSlider.value, 4);
         Wait(5);
         Off(h.fireSlider.gameObject, h.gp_1, h.sprayWater, h.level_complete);
         Assert.True(Stick.stopMovement);
         h.show_all_game_play_buttons();
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(h.gp_1);
         Wait(1.6f);
         On(h.level_complete);
@@ -500,7 +500,7 @@ public class JobTests
         Assert.Equal(0.96f, h.fireSlider.value, 4);
         Wait(5);
         h.show_all_game_play_buttons();
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(h.gp_1);
 
         h = Play(6);
@@ -653,7 +653,7 @@ public class JobTests
         Play(1);
         var zone = Zone<pianoplay>();
         var action = zone.GetComponent<vTriggerAction>();
-        Wait(0.02f);
+        Wait(Engine.FrameSeconds);
         On(zone.Footprints);
         Enter("pianoplay");
         Assert.True(action.autoAction);
