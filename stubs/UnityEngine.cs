@@ -383,7 +383,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Running() =>
-            objects.ToList().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled);
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled);
 
         internal static IEnumerable<BoxCollider> Boxes() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<BoxCollider>()).Where(c => c.enabled);
